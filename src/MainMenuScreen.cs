@@ -19,7 +19,7 @@ public class MainMenuScreen : MonoBehaviour , IMenuScreen {
 		m_playGameButton.SetValueChangedDelegate( PlayGameDelegate );
 		m_recordVideoButton.SetValueChangedDelegate( RecordVideoButtonDelegate );
 		
-		// The record button is disabled and hidden at startup; it is shown again elsewhere.
+		// The record button starts disabled and hidden; OnEnable shows it when recording is supported.
 		m_recordVideoButton.controlIsEnabled = false;
 		m_recordVideoButton.gameObject .SetActive( false );
 		
@@ -64,6 +64,10 @@ public class MainMenuScreen : MonoBehaviour , IMenuScreen {
 	}
 
 	private void OnEnable() {
+		if( Everyplay.IsRecordingSupported() ) {
+			m_recordVideoButton.controlIsEnabled = true;
+			m_recordVideoButton.gameObject.SetActive( true );
+		}
 	}
 	
 	/// <summary>

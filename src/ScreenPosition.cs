@@ -5,7 +5,6 @@ using UnityEngine;
 /// 8.
 /// </summary>
 public enum ScreenPosition { UpperLeft, UpperMiddle, UpperRight, Left, Middle, Right, LowerLeft, LowerMiddle, LowerRight }
-public enum eScreenOrientation {Portrait, Landscape}
 
 public enum eVideoAdType{
 	None,

@@ -5,4 +5,8 @@ namespace LormeVel.FLE
 	/// </summary>
 	public delegate void EventHandlerFunction ();
 	public delegate void DataEventHandlerFunction (CEvent e);
+
+	public class CEvent
+	{
+	}
 }

@@ -1,0 +1,194 @@
+// Stand-in for the Unity engine's built-in components and assets, plain: physics without collision
+// detection, audio and animation that only keep what is played, textures that keep only their size.
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Gravity and velocity move the body each frame, unless it stands on something: from the start,
+	/// and whenever its velocity is set to zero, until its next AddForce.
+	/// </summary>
+	public class Rigidbody : Component
+	{
+		Vector3 m_velocity;
+		bool m_standing = true;
+
+		public bool useGravity = true;
+		public float mass = 1;
+
+		public Vector3 velocity
+		{
+			get { return m_velocity; }
+			set
+			{
+				m_velocity = value;
+				if (value == Vector3.zero)
+					m_standing = true;
+			}
+		}
+
+		public void AddForce(Vector3 force)
+		{
+			m_velocity += force / mass * 0.02f;
+			m_standing = false;
+		}
+
+		internal void Step(float deltaTime)
+		{
+			if (m_standing)
+				return;
+			if (useGravity)
+				m_velocity.y -= 9.81f * deltaTime;
+			transform.position += m_velocity * deltaTime;
+		}
+	}
+
+	public class Collider : Behaviour
+	{
+	}
+
+	public class Collision
+	{
+		public Collision(GameObject other)
+		{
+			gameObject = other;
+		}
+
+		public GameObject gameObject { get; private set; }
+		public Transform transform { get { return gameObject.transform; } }
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	/// <summary>
+	/// Keeps the name of the last clip played; null clips are ignored.
+	/// </summary>
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1;
+		public string lastPlayed;
+
+		public void Play()
+		{
+			PlayOneShot(clip);
+		}
+
+		public void PlayOneShot(AudioClip clip)
+		{
+			if (clip)
+				lastPlayed = clip.name;
+		}
+	}
+
+	/// <summary>
+	/// A clip plays for one second of scaled time.
+	/// </summary>
+	public class Animation : Behaviour
+	{
+		string m_clip;
+		float m_start;
+
+		public bool Play(string animation)
+		{
+			m_clip = animation;
+			m_start = Time.time;
+			return true;
+		}
+
+		public bool Play()
+		{
+			return Play("default");
+		}
+
+		public bool IsPlaying(string name)
+		{
+			return isPlaying && m_clip == name;
+		}
+
+		public bool isPlaying { get { return m_clip != null && Time.time - m_start < 1; } }
+	}
+
+	public class ParticleSystem : Component
+	{
+		float m_start = float.NegativeInfinity;
+
+		public void Play()
+		{
+			m_start = Time.time;
+		}
+
+		public bool isPlaying { get { return Time.time - m_start < 1; } }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 5;
+		public int cullingMask = -1;
+	}
+
+	public enum LightShadows { None, Hard, Soft }
+
+	public class Light : Behaviour
+	{
+		public LightShadows shadows;
+	}
+
+	public class Renderer : Component
+	{
+		public bool receiveShadows = true;
+	}
+
+	public enum TextureFormat { RGB24, ARGB32, RGBA32 }
+
+	public class Texture2D : Object
+	{
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+
+		public int width { get; private set; }
+		public int height { get; private set; }
+
+		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
+
+		public bool Resize(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+			return true;
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		public string text;
+	}
+
+	/// <summary>
+	/// There is no network here: a request is done at once, with an error and no texture.
+	/// </summary>
+	public class WWW
+	{
+		public WWW(string url)
+		{
+			this.url = url;
+		}
+
+		public string url { get; private set; }
+		public bool isDone { get { return true; } }
+		public string error { get { return "no network"; } }
+		public Texture2D texture { get { return null; } }
+	}
+
+	public sealed class WaitForEndOfFrame
+	{
+	}
+}
