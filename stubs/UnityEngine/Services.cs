@@ -57,7 +57,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static NetworkReachability internetReachability { get; internal set; }
+		public static NetworkReachability internetReachability { get; set; }
 
 		public static void LoadLevel(string name)
 		{
