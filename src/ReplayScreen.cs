@@ -186,6 +186,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 		
 		m_reviveObject.SetActive(false);
 		m_rateusObject.SetActive(false);
+		m_freeGiftObject.SetActive(true);
 		
         m_reviveObject.SetActive(true);
         m_reviveCost.Text = Globals.GoldSymbol + " " + m_iReviveCost;
