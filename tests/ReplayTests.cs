@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,15 +13,6 @@ public class ReplayTests
 		TestScene.Load();
 		Globals.HighScore = 50;
 		TestScene.Die();
-	}
-
-	static string Printed(Action act)
-	{
-		TextWriter was = Console.Out;
-		var into = new StringWriter();
-		Console.SetOut(into);
-		try { act(); } finally { Console.SetOut(was); }
-		return into.ToString();
 	}
 
 	[Fact]
@@ -104,7 +94,7 @@ public class ReplayTests
 		Assert.False(TestScene.Active("GameCenterWarningPopup"));
 
 		UnityPlayer.Net(NetworkReachability.ReachableViaLocalAreaNetwork);
-		string printed = Printed(() => UnityPlayer.Tap(Panel + "leaderboard_button"));
+		string printed = TestScene.Printed(() => UnityPlayer.Tap(Panel + "leaderboard_button"));
 		Assert.Contains("[GooglePlayManager] leaderboard YOUR_LEADERBOARD_ID", printed);
 		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
 
@@ -177,7 +167,7 @@ public class ReplayTests
 		Assert.False(TestScene.Active("Popup"));
 
 		UnityPlayer.Net(NetworkReachability.ReachableViaCarrierDataNetwork);
-		string printed = Printed(() => UnityPlayer.Tap("UI/Replay/rateus/rateus_button"));
+		string printed = TestScene.Printed(() => UnityPlayer.Tap("UI/Replay/rateus/rateus_button"));
 		Assert.Contains("open market://details?id=" + Globals.GooglePlayPackageName, printed);
 		Assert.False(TestScene.Active("UI/Replay/rateus"));
 	}
@@ -186,7 +176,7 @@ public class ReplayTests
 	public void SharePreviewsAndPostsTheScreenshotAndClosesEachWay()
 	{
 		ToReplay();
-		string printed = Printed(() => UnityPlayer.Tap(Panel + "share_button"));
+		string printed = TestScene.Printed(() => UnityPlayer.Tap(Panel + "share_button"));
 		Assert.Contains("[SocialNativeAndroid] share 320x480 image", printed);
 		Assert.True(TestScene.Active("UI/Replay/CC/bg_image"));
 		Assert.Same(Globals.ScreenShotTexture, TestScene.Find<UIButton>("UI/Replay/CC/bg_image/image").texture);

@@ -50,6 +50,18 @@ public static class TestScene
 		return UnityPlayer.FindPath(path).activeInHierarchy;
 	}
 
+	/// <summary>
+	/// What the game and the stand-ins print while the action runs.
+	/// </summary>
+	public static string Printed(System.Action act)
+	{
+		System.IO.TextWriter was = System.Console.Out;
+		var into = new System.IO.StringWriter();
+		System.Console.SetOut(into);
+		try { act(); } finally { System.Console.SetOut(was); }
+		return into.ToString();
+	}
+
 	public static GameController Controller
 	{
 		get { return Find<GameController>("UI"); }
