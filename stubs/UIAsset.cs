@@ -14,8 +14,6 @@ public class UIButton : MonoBehaviour, IUIObject
 	public Texture2D texture;
 	private EZValueChangedDelegate changed;
 
-	GameObject IUIObject.gameObject => gameObject;
-
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changed = del; }
 
 	public void SetTexture(Texture2D tex) { texture = tex; }
