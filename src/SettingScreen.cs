@@ -112,8 +112,8 @@ public class SettingScreen : MonoBehaviour, IMenuScreen
 			m_musicOffImage.SetActive(true);
 			
 			Globals.MusicSetting = eToggle.DISABLED;
-			// Stop only starts a fade-out in MusicManager, while Play restarts the clip at full
-			// volume.
+			// Stop only starts a fade-out in MusicManager, while Play restarts the clip and fades it
+			// in.
 			musicManager.Stop ();
 		}
 		else
@@ -163,15 +163,11 @@ public class SettingScreen : MonoBehaviour, IMenuScreen
 		NotificationCenter.Instance.PostNotification(this, "SFXSound");
 	}
 	
-	/// <summary>
-	/// Unlike the other toggles, this always sets shadows on and hides both icons.
-	/// </summary>
 	private void ShadowButtonDelegate(IUIObject obj)
 	{
-		m_bIsShadowEnable = true;
-		m_shadowOnImage.SetActive(false);
-		m_shadowOffImage.SetActive(false);
-		Globals.ShadowSetting = eToggle.ENABLED;
+		m_bIsShadowEnable = !m_bIsShadowEnable;
+		SetShadow();
+		Globals.ShadowSetting = m_bIsShadowEnable ? eToggle.ENABLED : eToggle.DISABLED;
 		
 		NotificationCenter.Instance.PostNotification(this, "ShadowSetting");
 	}

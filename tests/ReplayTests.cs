@@ -148,6 +148,9 @@ public class ReplayTests
 		UnityPlayer.Tap("UI/Settings/CC/shadow");
 		Assert.Equal(LightShadows.Hard, light.shadows);
 		Assert.False(TestScene.Active("UI/Settings/CC/shadow/shadow_off"));
+		UnityPlayer.Tap("UI/Settings/CC/shadow");
+		Assert.Equal(LightShadows.None, light.shadows);
+		Assert.True(TestScene.Active("UI/Settings/CC/shadow/shadow_off"));
 		UnityPlayer.Key(KeyCode.Escape);
 		Assert.True(TestScene.Active("UI/Replay"));
 		AudioSource voice = TestScene.Find<AudioSource>("MyCharacter");
