@@ -72,8 +72,7 @@ public class MusicManager : MonoBehaviour
     public void Play()
     {
         audio.Play();
-        // Sets full volume at once, so the fade-in in Update ends on its first frame.
-        audio.volume = vol;
+        audio.volume = 0;
         playFlag = true;
     }
 

@@ -77,6 +77,9 @@ public class MoreTests
 		TestScene.Load();
 		MusicManager music = TestScene.Find<MusicManager>("music");
 		Assert.Equal("theme", music.audio.lastPlayed);
+		Assert.InRange(music.audio.volume, 0f, 0.1f);
+		UnityPlayer.RunSeconds(1);
+		Assert.Equal(1f, music.audio.volume);
 		Globals.MusicSetting = eToggle.DISABLED;
 		Reload();
 		Assert.Null(TestScene.Find<AudioSource>("music").lastPlayed);

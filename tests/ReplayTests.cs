@@ -129,7 +129,7 @@ public class ReplayTests
 		music.lastPlayed = null;
 		UnityPlayer.Tap("UI/Settings/CC/music_button");
 		Assert.Equal("theme", music.lastPlayed);
-		Assert.Equal(1f, music.volume);
+		Assert.InRange(music.volume, 0f, 0.1f);
 
 		AudioSource sounds = TestScene.Find<AudioSource>("AudioManager");
 		UnityPlayer.Tap("UI/Settings/CC/sfx");
