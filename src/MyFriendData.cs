@@ -28,13 +28,14 @@ public class MyFriendData : MonoBehaviour {
 		m_strFriendName 	= friendName;
 		m_strScore 			= score;
 		m_strImageURL 		= imageUrl;
-		// Clears any earlier texture so the row does not show the previous friend's image; this
-		// overload never loads the URL image.
+		// Clears any earlier texture so the row does not show the previous friend's image.
 		m_imageTex = null;
 		
 		m_indexText.Text		= m_iIndex.ToString();
 		m_freindNameText.Text 	= m_strFriendName;
 		m_ScoreText.Text		= m_strScore;
+		
+		StartCoroutine(FetchImageUsingURL());
 	}
 	
 	

@@ -197,9 +197,16 @@ public class MoreTests
 		Assert.Same(picture, TestScene.Find<UIButton>("UI/Leaderboard/CC/friend_row/image").texture);
 		Assert.Equal((50, 50), (picture.width, picture.height));
 
-		row.SetInfo(3, "Bob", "12", "http://example.com/bob.png");
+		string file = System.IO.Path.GetTempFileName();
+		System.IO.File.WriteAllBytes(file, new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A,
+			0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 64, 0, 0, 0, 32, 8, 6, 0, 0, 0, 0, 0, 0, 0 });
+		row.SetInfo(3, "Bob", "12", new System.Uri(file).AbsoluteUri);
+		UnityPlayer.Frame();
+		System.IO.File.Delete(file);
 		Assert.Equal("Bob", TestScene.Text("UI/Leaderboard/CC/friend_row/name"));
 		Assert.Equal("12", TestScene.Text("UI/Leaderboard/CC/friend_row/score"));
+		Texture2D shown = TestScene.Find<UIButton>("UI/Leaderboard/CC/friend_row/image").texture;
+		Assert.Equal((64, 32), (shown.width, shown.height));
 	}
 
 	[Fact]

@@ -1,6 +1,11 @@
 // Stand-in for the Unity engine's built-in components and assets, plain: physics without collision
-// detection, audio and animation that only keep what is played, textures that keep only their size.
+// detection, audio and animation that only keep what is played, textures that keep only their size,
+// and WWW requests that fetch for real (file: from disk, http and https through HttpClient) and read
+// only the size of a PNG image.
 using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -173,19 +178,64 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// There is no network here: a request is done at once, with an error and no texture.
+	/// Fetches the URL's bytes: a file: URL from disk at once, http and https in the background. It is
+	/// done when they have arrived; its texture has the width and height of the PNG header. A failed
+	/// fetch, or bytes that are not a PNG, give an error and no texture.
 	/// </summary>
 	public class WWW
 	{
+		static readonly HttpClient s_client = new HttpClient();
+		static readonly byte[] s_pngSignature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
+
+		readonly Task<byte[]> m_fetch;
+
 		public WWW(string url)
 		{
 			this.url = url;
+			try
+			{
+				Uri uri = new Uri(url);
+				m_fetch = uri.IsFile ? Task.FromResult(File.ReadAllBytes(uri.LocalPath)) : s_client.GetByteArrayAsync(uri);
+			}
+			catch (Exception e)
+			{
+				m_fetch = Task.FromException<byte[]>(e);
+			}
 		}
 
 		public string url { get; private set; }
-		public bool isDone { get { return true; } }
-		public string error { get { return "no network"; } }
-		public Texture2D texture { get { return null; } }
+		public bool isDone { get { return m_fetch.IsCompleted; } }
+
+		public string error
+		{
+			get
+			{
+				if (!isDone)
+					return null;
+				if (!m_fetch.IsCompletedSuccessfully)
+					return m_fetch.IsFaulted ? m_fetch.Exception.InnerException.Message : "request cancelled";
+				byte[] bytes = m_fetch.Result;
+				bool png = bytes.Length >= 24 && bytes.AsSpan(0, 8).SequenceEqual(s_pngSignature)
+					&& System.Text.Encoding.ASCII.GetString(bytes, 12, 4) == "IHDR";
+				return png ? null : "not a PNG image";
+			}
+		}
+
+		public Texture2D texture
+		{
+			get
+			{
+				if (!isDone || error != null)
+					return null;
+				byte[] bytes = m_fetch.Result;
+				return new Texture2D(BigEndian(bytes, 16), BigEndian(bytes, 20));
+			}
+		}
+
+		static int BigEndian(byte[] bytes, int at)
+		{
+			return bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3];
+		}
 	}
 
 	public sealed class WaitForEndOfFrame
