@@ -465,9 +465,8 @@ public class MyCharacterController : MonoBehaviour
                     gameCtrl.ShowReplay(1.5f);
                     break;
 
-                // "turtle" only removes control. gameOver stays false, so a later GameOver call
-                // can still run a full death.
                 case "turtle":
+                    gameOver = true;
                     canControl = false;
                     AudioManager.Play("falldown");
                     gameCtrl.ShowReplay(1.5f);

@@ -113,10 +113,12 @@ public class PlayTests
 	{
 		TestScene.Load();
 		UnityPlayer.Tap("UI/Menu/TC/bg");
+		TestScene.Controller.AddScore(1);
 		Player.GetComponent<MyCharacterController>().GameOver(deathType, UnityPlayer.FindPath("Background").transform);
-		UnityPlayer.RunSeconds(1.52f);
+		UnityPlayer.Hit("MyCharacter", "shark");
 		Assert.Equal(sound, Sounds.lastPlayed);
-		Assert.Equal(eGameState.Replay, Globals.eGameState);
+		UnityPlayer.RunSeconds(1.52f);
+		Assert.Equal(eGameState.PhotoShare, Globals.eGameState);
 	}
 
 	[Fact]
