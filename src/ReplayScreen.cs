@@ -378,14 +378,13 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 	{
 		AudioManager.Play("buttonclick");
 		
-		
-		// The screenshot is freed before reviving because the run continues and a new one is taken
-		// at its end.
-		Destroy(Globals.ScreenShotTexture);
-		System.GC.Collect();
-		
 		if (m_gameController.CoinBalance >= m_iReviveCost)
 		{
+			// The screenshot is freed before reviving because the run continues and a new one is
+			// taken at its end.
+			Destroy(Globals.ScreenShotTexture);
+			System.GC.Collect();
+			
 			m_gameController.ChangeCoinBalance(m_iReviveCost * -1);
 			m_gameController.Revive();
 			

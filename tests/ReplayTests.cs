@@ -63,6 +63,8 @@ public class ReplayTests
 		Assert.False(TestScene.Active("UI/Replay"));
 		Assert.True(UnityPlayer.Tap("UI/GoldShop/BL/back_button_bg"));
 		Assert.True(TestScene.Active("UI/Replay"));
+		string printed = TestScene.Printed(() => UnityPlayer.Tap(Panel + "share_button"));
+		Assert.Contains("[SocialNativeAndroid] share 320x480 image", printed);
 	}
 
 	[Fact]
