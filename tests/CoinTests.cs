@@ -84,6 +84,8 @@ public class CoinTests
 		TestScene.Load();
 		Assert.True(UnityPlayer.Tap("UI/Menu/BL/character_button"));
 		Assert.Equal("Boy", TestScene.Text("UI/Character/CC/name_text"));
+		UnityPlayer.RunSeconds(0.1f);
+		Assert.True(UnityPlayer.FindPath("UI/Character/CC/list/Apeman").transform.localScale == Vector3.one);
 		Assert.False(UnityPlayer.Tap("UI/Character/BC/unlock_button"));
 		UnityPlayer.Drag(-100);
 		UnityPlayer.RunSeconds(3);
