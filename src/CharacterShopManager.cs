@@ -64,12 +64,13 @@ public class CharacterShopManager {
 		// Each line is "name, nickname, price". A line holding "#" anywhere is skipped, and a line
 		// with fewer than three fields makes the indexing below throw.
 		TextAsset textFile = (TextAsset)Resources.Load("data/character");
-        // Only '\n' is split on. A trailing '\r' from CRLF files is removed later by Trim.
+        // Only '\n' is split on. A trailing '\r' from CRLF files is removed later by Trim, and a
+        // line holding only '\r' or spaces is skipped as blank.
         string[] lines = textFile.text.Split(new char[]{'\n'});
 
         foreach (string line in lines)
         {
-            if(line.Contains("#") || string.IsNullOrEmpty(line))
+            if(line.Contains("#") || string.IsNullOrWhiteSpace(line))
             {
                 continue;
             }

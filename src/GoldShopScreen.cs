@@ -84,9 +84,9 @@ public class GoldShopScreen : MonoBehaviour , IMenuScreen{
 		TextAsset scriptFile		= ( TextAsset ) Resources.Load( "data/goldshop" );
 		string[] words 				= scriptFile.text.Split( '\n' );
 		foreach( string s in words ) {
-			// Lines containing "#" anywhere are skipped, as are empty ones. A line holding only
-			// "\r" or spaces is not skipped and will fail to parse.
-			if( s.Contains( "#" ) || string.IsNullOrEmpty( s ) ) {
+			// Lines containing "#" anywhere are skipped, as are blank ones, including a line
+			// holding only "\r" or spaces.
+			if( s.Contains( "#" ) || string.IsNullOrWhiteSpace( s ) ) {
 				continue;
 			}
 			string[] val 			= s.Split( ',' );

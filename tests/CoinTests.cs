@@ -123,8 +123,13 @@ public class CoinTests
 	public void GoldShopShowsBundlesAndStorePricesAndAddsCoinsOnlyWhenPaid()
 	{
 		const string card = "UI/GoldShop/CC/store/card";
+		// Saved with CRLF endings and blank lines.
+		TextAsset data = Resources.Load<TextAsset>("data/goldshop");
+		string text = data.text;
+		data.text = text.Replace("\n", "\r\n\r\n");
 		LoadAndDie(0);
 		Assert.True(UnityPlayer.Tap("UI/Replay/revive/revive_button"));
+		data.text = text;
 		Assert.Equal("~500", TestScene.Text(card + "2/total_coins"));
 		Assert.Equal("coins_5000", TestScene.Find<CoinsProductID>(card + "4/buy_button").ProductID);
 		Assert.True(UnityPlayer.Tap(card + "1/buy_button"));

@@ -6,8 +6,13 @@ public class RulesTests
 	[Fact]
 	public void CharacterShopReadsTheDataAndKeepsWhatIsBought()
 	{
+		// Saved with CRLF endings and blank lines.
+		TextAsset data = Resources.Load<TextAsset>("data/character");
+		string text = data.text;
+		data.text = text.Replace("\n", "\r\n\r\n");
 		TestScene.Load();
 		CharacterShopManager shop = CharacterShopManager.Instance;
+		data.text = text;
 		Assert.Equal("Kungfu Panda", shop.GetCharacterNickName("Kungfupanda"));
 		Assert.Equal(100, shop.GetCharacterPrice("Thor"));
 		Assert.Equal(0, shop.GetCharacterPrice("Boy"));
