@@ -74,10 +74,12 @@ public class MusicManager : MonoBehaviour
         audio.Play();
         audio.volume = 0;
         playFlag = true;
+        stopFlag = false;
     }
 
     public void Stop()
     {
         stopFlag = true;
+        playFlag = false;
     }
 }

@@ -132,6 +132,10 @@ public class ReplayTests
 		UnityPlayer.Tap("UI/Settings/CC/music_button");
 		Assert.Equal("theme", music.lastPlayed);
 		Assert.InRange(music.volume, 0f, 0.1f);
+		UnityPlayer.Tap("UI/Settings/CC/music_button");
+		UnityPlayer.RunSeconds(1);
+		Assert.Equal(0f, music.volume);
+		UnityPlayer.Tap("UI/Settings/CC/music_button");
 
 		AudioSource sounds = TestScene.Find<AudioSource>("AudioManager");
 		UnityPlayer.Tap("UI/Settings/CC/sfx");
