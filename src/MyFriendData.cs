@@ -67,11 +67,16 @@ public class MyFriendData : MonoBehaviour {
 	{
 		if(m_imageTex != null)
 		{
-			// Resizes the passed-in texture in place, which changes it for every other user of
-			// that texture too.
-			m_imageTex.Resize(50,50);
-			m_imageTex.Apply();
-			m_friendIcon.SetTexture(m_imageTex);
+			// Scales the passed-in texture into a 50x50 copy, so it stays as it is for its other users.
+			Texture2D icon = new Texture2D(50,50);
+			Color[] pixels = new Color[50 * 50];
+			for(int i = 0; i < pixels.Length; i++)
+			{
+				pixels[i] = m_imageTex.GetPixelBilinear((i % 50 + 0.5f) / 50, (i / 50 + 0.5f) / 50);
+			}
+			icon.SetPixels(pixels);
+			icon.Apply();
+			m_friendIcon.SetTexture(icon);
 		}
 	}
 	

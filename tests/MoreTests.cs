@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -190,12 +191,14 @@ public class MoreTests
 		TestScene.Controller.EnableGameState();
 		MyFriendData row = TestScene.Find<MyFriendData>("UI/Leaderboard/CC/friend_row");
 		var picture = new Texture2D(128, 96);
+		picture.SetPixels(Enumerable.Repeat(new Color(0, 1, 0, 1), 128 * 96).ToArray());
 		row.SetInfo(2, "Ann", "40", picture);
 		Assert.Equal("2", TestScene.Text("UI/Leaderboard/CC/friend_row/index"));
 		Assert.Equal("Ann", TestScene.Text("UI/Leaderboard/CC/friend_row/name"));
 		Assert.Equal("40", TestScene.Text("UI/Leaderboard/CC/friend_row/score"));
-		Assert.Same(picture, TestScene.Find<UIButton>("UI/Leaderboard/CC/friend_row/image").texture);
-		Assert.Equal((50, 50), (picture.width, picture.height));
+		Texture2D icon = TestScene.Find<UIButton>("UI/Leaderboard/CC/friend_row/image").texture;
+		Assert.Equal((50, 50, 128, 96), (icon.width, icon.height, picture.width, picture.height));
+		Assert.Equal(1f, icon.GetPixelBilinear(0.5f, 0.5f).g);
 
 		string file = System.IO.Path.GetTempFileName();
 		System.IO.File.WriteAllBytes(file, new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A,

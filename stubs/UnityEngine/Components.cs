@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's built-in components and assets, plain: physics without collision
-// detection, audio and animation that only keep what is played, textures that keep only their size,
-// and WWW requests that fetch for real (file: from disk, http and https through HttpClient) and read
-// only the size of a PNG image.
+// detection, audio and animation that only keep what is played, textures that keep their size and
+// the pixels set on them (read back with bilinear filtering), and WWW requests that fetch for real
+// (file: from disk, http and https through HttpClient) and read only the size of a PNG image.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -164,11 +164,34 @@ namespace UnityEngine
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
 
-		public bool Resize(int width, int height)
+		Color[] m_pixels;
+
+		public void SetPixels(Color[] colors)
 		{
-			this.width = width;
-			this.height = height;
-			return true;
+			m_pixels = (Color[])colors.Clone();
+		}
+
+		/// <summary>
+		/// Blends the four texels nearest to (u, v), whose range 0..1 spans the texture; at the edges
+		/// the border texels repeat. A texture that has no pixels set is black.
+		/// </summary>
+		public Color GetPixelBilinear(float u, float v)
+		{
+			float x = Mathf.Clamp(u * width - 0.5f, 0, width - 1), y = Mathf.Clamp(v * height - 0.5f, 0, height - 1);
+			int x0 = (int)x, y0 = (int)y, x1 = Math.Min(x0 + 1, width - 1), y1 = Math.Min(y0 + 1, height - 1);
+			float fx = x - x0, fy = y - y0;
+			Color bottom = Lerp(Texel(x0, y0), Texel(x1, y0), fx), top = Lerp(Texel(x0, y1), Texel(x1, y1), fx);
+			return Lerp(bottom, top, fy);
+		}
+
+		Color Texel(int x, int y)
+		{
+			return m_pixels == null ? new Color(0, 0, 0, 1) : m_pixels[y * width + x];
+		}
+
+		static Color Lerp(Color a, Color b, float t)
+		{
+			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
 	}
 
