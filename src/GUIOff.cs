@@ -7,6 +7,8 @@ public class GUIOff : MonoBehaviour
 
     public bool guiOff;
 
+    bool fiveTouchesHeld;
+
     void Start()
     {
         // Requires a Camera on this same GameObject.
@@ -16,10 +18,13 @@ public class GUIOff : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.touchCount > 4 || Input.GetKeyDown(KeyCode.A))
+        // Five touches toggle once when they arrive, not on every frame they are held.
+        bool fiveTouches = Input.touchCount > 4;
+        if ((fiveTouches && !fiveTouchesHeld) || Input.GetKeyDown(KeyCode.A))
         {
             guiOff = !guiOff;
         }
+        fiveTouchesHeld = fiveTouches;
         if (guiOff)
         {
             // Only bit 7 is set, so the camera draws layer 7 alone.
