@@ -324,11 +324,12 @@ public class MyCharacterController : MonoBehaviour
         //create an empty texture
         int width = Screen.width;
         int height = Screen.height;
+        // The previous run's screenshot is freed before it is replaced.
+        Destroy(Globals.ScreenShotTexture);
         Globals.ScreenShotTexture = new Texture2D(width, height, TextureFormat.RGB24, false);
         //read the screen buffer
         Globals.ScreenShotTexture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
-        // Apply uploads the copied pixels. RGB24 without mipmaps keeps no alpha. Each call
-        // replaces Globals.ScreenShotTexture.
+        // Apply uploads the copied pixels. RGB24 without mipmaps keeps no alpha.
         Globals.ScreenShotTexture.Apply();
     }
 
