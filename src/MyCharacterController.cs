@@ -581,7 +581,7 @@ public class MyCharacterController : MonoBehaviour
                 characterSpecificAudioSFX.Add(Resources.Load<AudioClip>("CharacterSounds/dog01"));
                 characterSpecificAudioSFX.Add(Resources.Load<AudioClip>("CharacterSounds/dog02"));
                 characterSpecificAudioSFX.Add(Resources.Load<AudioClip>("CharacterSounds/dog03"));
-                characterSpecificAudioSFX.Add(Resources.Load<AudioClip>("CharacterSounds/dog03"));
+                characterSpecificAudioSFX.Add(Resources.Load<AudioClip>("CharacterSounds/dog04"));
 
                 characterDeathSFX = Resources.Load<AudioClip>("CharacterSounds/dogdie");
 
