@@ -90,7 +90,7 @@ public class MyGooglePlayManager {
 
 
 	private void SighDialogComplete(AndroidDialogResult res) {
-		if(res == AndroidDialogResult.YES) {
+		if(res == AndroidDialogResult.YES && GooglePlayManager.instance.deviceGoogleAccountList.Count > 0) {
 			// Signs in with the first account in the plugin's list, not the accounts argument.
 			GooglePlayConnection.instance.connect(GooglePlayManager.instance.deviceGoogleAccountList[0]);
 		}
