@@ -186,6 +186,8 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 		
 		m_reviveObject.SetActive(false);
 		m_rateusObject.SetActive(false);
+		// GetTime hides the gift panel on a rate-us showing, so each show starts with it visible
+		// again; otherwise a gift that unlocks later could not be seen.
 		m_freeGiftObject.SetActive(true);
 		
         m_reviveObject.SetActive(true);
