@@ -168,14 +168,14 @@ public class GameController : MonoBehaviour {
     /// </summary>
     public void ShowReplay(float time = 1.5f)
     {
-		Invoke("DispplayReplayScreen",time);
+		Invoke("DisplayReplayScreen",time);
 	}
 	
-	void DispplayReplayScreen()
+	void DisplayReplayScreen()
 	{
 		transform.Find("Replay/TL/score").GetComponent<SpriteText>().Text = currentScore.ToString();
 		// The score is sent only while connected. Otherwise this run's score is never submitted.
-		if(MyGooglePlayManager.Instance.IsConnectedToGoolgePlay)
+		if(MyGooglePlayManager.Instance.IsConnectedToGooglePlay)
 		{
             SA_Singleton<GooglePlayManager>.instance.SubmitScoreById("YOUR_LEADERBOARD_ID", currentScore);
 		}

@@ -56,7 +56,7 @@ public class GenericPopup : MonoBehaviour
         m_msg1                      =   transform.Find( "CC/msg1"               ).GetComponent< SpriteText > ();
         m_msg2                      =   transform.Find( "CC/msg2"               ).GetComponent< SpriteText > ();
 
-        // Initialize Confirm butotn text component
+        // Initialize Confirm button text component
         m_confirmText               =   transform.Find( "CC/confirm_button/confirm_text" ).GetComponent<SpriteText> ();
 
         // Initialize UIbutton's corresponding callback delegates( OnClick() )
@@ -65,7 +65,7 @@ public class GenericPopup : MonoBehaviour
         m_noButton     .SetValueChangedDelegate                     (NoButtonDelegate      );
 
         // Close popup
-        ClosePopop();
+        ClosePopup();
     }
 
     #endregion
@@ -84,7 +84,7 @@ public class GenericPopup : MonoBehaviour
         {
             AudioManager.Play( "buttonclick" );
 
-            ClosePopop();
+            ClosePopup();
         }
     }
 
@@ -92,7 +92,7 @@ public class GenericPopup : MonoBehaviour
     //===============================================
     // Disable popup
 
-    static void ClosePopop()
+    static void ClosePopup()
     {
         // Buttons are hidden before the root so the next ShowPopup starts from a clean state even
         // if it enables nothing.
@@ -110,7 +110,7 @@ public class GenericPopup : MonoBehaviour
     void ConfirmButtonDelegate (IUIObject obj)
     {
         // Close popup
-        ClosePopop();
+        ClosePopup();
 
         // Invoke callback, if not null
 	    if (m_callback != null)
@@ -123,7 +123,7 @@ public class GenericPopup : MonoBehaviour
     void BuyButtonDelegate( IUIObject obj )
     {
         // Close popup
-        ClosePopop();
+        ClosePopup();
 
         // Invoke callback, if not null
 	    if (m_callback != null)
@@ -137,7 +137,7 @@ public class GenericPopup : MonoBehaviour
     void YesButtonDelegate (IUIObject obj)
     {
         // Close popup
-        ClosePopop();
+        ClosePopup();
 
         // Invoke callback, if not null
 	    if (m_callback != null)
@@ -150,7 +150,7 @@ public class GenericPopup : MonoBehaviour
     void NoButtonDelegate (IUIObject obj)
     {
         // Close popup
-        ClosePopop();
+        ClosePopup();
 
         // Invoke callback, if not null
 	    if (m_callback != null)
@@ -230,7 +230,7 @@ public class GenericPopup : MonoBehaviour
 
     public static void HidePopup()
     {
-        ClosePopop();
+        ClosePopup();
     }
 
 

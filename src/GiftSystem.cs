@@ -43,7 +43,7 @@ public class GiftSystem : MonoBehaviour, IMenuScreen {
 		AudioManager.Play("buttonclick");
 
 		m_gameController.ChangeCoinBalance(m_iGiftCoins);
-		m_gameController.ReplayscreenObj.IsGiftRecieved = true;
+		m_gameController.ReplayscreenObj.IsGiftReceived = true;
 		m_gameController.ReplayscreenObj.ResetGiftTimer();
 
 		m_giftButton.gameObject.SetActive(false);

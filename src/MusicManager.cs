@@ -17,14 +17,14 @@ public class MusicManager : MonoBehaviour
     {
         // The Inspector volume is the target level for fading in.
         vol = audio.volume;
-        int currentMusci = Random.Range(0,sounds.Count);
-        audio.clip = sounds[currentMusci];
+        int currentMusic = Random.Range(0,sounds.Count);
+        audio.clip = sounds[currentMusic];
 
         // Goes backwards so RemoveAt does not shift the indices still to be checked; the list is
-        // left with only the chosen clip. An empty list throws at sounds[currentMusci].
+        // left with only the chosen clip. An empty list throws at sounds[currentMusic].
         for(int i = sounds.Count - 1; i >= 0; i--)
         {
-            if(i != currentMusci)
+            if(i != currentMusic)
             {
                 sounds.RemoveAt(i);
             }

@@ -6,7 +6,7 @@ public class MyCharacterController : MonoBehaviour
     private bool canControl = true;
     public Camera mainCam;
     private bool gameOver;
-    private bool spannedElephant;
+    private bool spawnedElephant;
     private bool waterVFXPlayed;
 
     public float Speed;

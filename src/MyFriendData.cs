@@ -11,14 +11,14 @@ public class MyFriendData : MonoBehaviour {
 	
 	SpriteText m_indexText;
 	UIButton m_friendIcon;
-	SpriteText m_freindNameText;
+	SpriteText m_friendNameText;
 	SpriteText m_ScoreText;
 	
 	private void Awake()
 	{
 		m_indexText = this.transform.Find("index").GetComponent<SpriteText>();
 		m_friendIcon = this.transform.Find("image").GetComponent<UIButton>();
-		m_freindNameText = this.transform.Find("name").GetComponent<SpriteText>();
+		m_friendNameText = this.transform.Find("name").GetComponent<SpriteText>();
 		m_ScoreText = this.transform.Find("score").GetComponent<SpriteText>();
 	}
 	
@@ -32,7 +32,7 @@ public class MyFriendData : MonoBehaviour {
 		m_imageTex = null;
 		
 		m_indexText.Text		= m_iIndex.ToString();
-		m_freindNameText.Text 	= m_strFriendName;
+		m_friendNameText.Text 	= m_strFriendName;
 		m_ScoreText.Text		= m_strScore;
 		
 		StartCoroutine(FetchImageUsingURL());
@@ -50,7 +50,7 @@ public class MyFriendData : MonoBehaviour {
 		m_strImageURL		= string.Empty;
 		
 		m_indexText.Text		= m_iIndex.ToString();
-		m_freindNameText.Text 	= m_strFriendName;
+		m_friendNameText.Text 	= m_strFriendName;
 		m_ScoreText.Text		= m_strScore;
 		
 		FetchImageUsingTexture2D();

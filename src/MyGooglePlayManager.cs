@@ -34,7 +34,7 @@ public class MyGooglePlayManager {
 		}
 	}
 
-	public bool IsConnectedToGoolgePlay {
+	public bool IsConnectedToGooglePlay {
 		get {
 			return  GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED ? true : false;
 		}
@@ -85,11 +85,11 @@ public class MyGooglePlayManager {
 		}
 
 		AndroidDialog dialog = AndroidDialog.Create("Accounts Loaded", accs, "Sign With Fitst one", "Do Nothing");
-		dialog.OnComplete += SighDialogComplete;
+		dialog.OnComplete += SignDialogComplete;
 	}
 
 
-	private void SighDialogComplete(AndroidDialogResult res) {
+	private void SignDialogComplete(AndroidDialogResult res) {
 		if(res == AndroidDialogResult.YES && GooglePlayManager.instance.deviceGoogleAccountList.Count > 0) {
 			// Signs in with the first account in the plugin's list, not the accounts argument.
 			GooglePlayConnection.instance.connect(GooglePlayManager.instance.deviceGoogleAccountList[0]);

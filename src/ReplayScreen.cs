@@ -324,7 +324,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 	}
 	
 	#region BUTTON_DELEGATES
-	public bool IsGiftRecieved{ get; set; }
+	public bool IsGiftReceived{ get; set; }
 	
 	/// <summary>
 	/// Resets the reward message so it does not stay on screen next time; ShowScreen decides again
@@ -419,7 +419,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
             return;
         }
 
-        if (MyGooglePlayManager.Instance.IsConnectedToGoolgePlay)
+        if (MyGooglePlayManager.Instance.IsConnectedToGooglePlay)
         {
             SA_Singleton<GooglePlayManager>.instance.ShowLeaderBoardById("YOUR_LEADERBOARD_ID");
         }

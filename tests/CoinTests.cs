@@ -37,7 +37,7 @@ public class CoinTests
 		Assert.True(UnityPlayer.Tap("UI/GiftSystem/CC/gift_button"));
 		Assert.False(UnityPlayer.Tap("UI/GiftSystem/CC/gift_button"));
 		Assert.Equal(120, TestScene.Controller.CoinBalance);
-		Assert.True(TestScene.Controller.ReplayscreenObj.IsGiftRecieved);
+		Assert.True(TestScene.Controller.ReplayscreenObj.IsGiftReceived);
 		Assert.DoesNotContain(reminder, AndroidLocalNotification.Instance.Pending);
 		Assert.Contains(PlayerPrefs.GetInt("FreeGiftLocalNotificationID"), AndroidLocalNotification.Instance.Pending);
 
