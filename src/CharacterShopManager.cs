@@ -81,8 +81,8 @@ public class CharacterShopManager {
 			string nickName = data[1].Trim();
             int characterGoldValue = int.Parse(data[2].Trim());           
             
-            CharacterData coinData = new CharacterData(name, nickName, characterGoldValue);
-            m_characterList.Add(coinData);
+            CharacterData characterData = new CharacterData(name, nickName, characterGoldValue);
+            m_characterList.Add(characterData);
 			
 			// Any non-empty stored value counts as owned, because BuyCharacter stores the name
 			// itself.

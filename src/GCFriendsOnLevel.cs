@@ -30,7 +30,7 @@ public class GCFriendsOnLevel : MonoBehaviour
         if (MyGameCenterManager.Instance.IsUserAuthenticated)
         {
             MyGameCenterManager.Instance.GetMyFriendList(delegate(bool success) {
-                MyGameCenterManager.Instance.GetFriendDataList(delegate(UnityEngine.SocialPlatforms.IScore[] success2) {
+                MyGameCenterManager.Instance.GetFriendDataList(delegate(UnityEngine.SocialPlatforms.IScore[] scores) {
                     int size = MyGameCenterManager.Instance.FriendListWithScore.Count;
                     for (int index = 0; index < size; index++)
                     {

@@ -12,7 +12,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 					  m_reviveButton,
 					  m_replayButton,
 					  m_leaderboardButton,
-					  m_settingButtons,
+					  m_settingsButton,
 					  m_freeVideoButton,
 					  m_rateUsButton,
 					  m_shareButton,
@@ -79,7 +79,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 		m_reviveButton			= transform.Find("revive/revive_button").GetComponent<UIButton>();
 		m_replayButton			= transform.Find("BC/bottom_panel/replay_button").GetComponent<UIButton>();
 		m_leaderboardButton		= transform.Find("BC/bottom_panel/leaderboard_button").GetComponent<UIButton>();
-		m_settingButtons		= transform.Find("BC/bottom_panel/settings_button").GetComponent<UIButton>();
+		m_settingsButton		= transform.Find("BC/bottom_panel/settings_button").GetComponent<UIButton>();
 		m_rateUsButton     		= transform.Find("rateus/rateus_button").GetComponent<UIButton>();
 		
 		m_shareButton     		= transform.Find("BC/bottom_panel/share_button").GetComponent<UIButton>();
@@ -100,7 +100,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 		m_reviveButton.SetValueChangedDelegate(ReviveButtonDelegate);
 		m_replayButton.SetValueChangedDelegate(ReplayButtonDelegate);
 		m_leaderboardButton.SetValueChangedDelegate(LeaderboardButtonDelegate);
-		m_settingButtons.SetValueChangedDelegate(SettingsButtonDelegate);
+		m_settingsButton.SetValueChangedDelegate(SettingsButtonDelegate);
 		m_rateUsButton.SetValueChangedDelegate(RateUsDelegate);
 		m_shareButton.SetValueChangedDelegate(ShareButtonDelegate);
 		m_freeGiftButton.SetValueChangedDelegate(FreeGiftButtonDelegate);
