@@ -50,7 +50,7 @@ public class GCFriendsOnLevel : MonoBehaviour
 
                             // A marker is placed 44 units past the score. For example, a score of
                             // 120 gives z = 164.
-                            float Zpos = 44.0f + (float)score;
+                            float Zpos = 44.0f + score;
 
                             GameObject friend = Instantiate(m_friendPrefab, new Vector3(-3.0f, 1.5f, Zpos), Quaternion.identity) as GameObject;
 

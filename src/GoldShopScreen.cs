@@ -92,7 +92,7 @@ public class GoldShopScreen : MonoBehaviour , IMenuScreen{
 			string[] val 			= s.Split( ',' );
 			// Format per line: name, productID, gold, e.g. "Small, coins_100, 100". A missing
 			// field throws, and non-numeric gold throws FormatException.
-			GoldData goldData 		= new GoldData( val[ 0 ].ToString().Trim() , val[ 1 ].ToString().Trim() , int.Parse( val[ 2 ].Trim() ) );
+			GoldData goldData 		= new GoldData( val[ 0 ].Trim() , val[ 1 ].Trim() , int.Parse( val[ 2 ].Trim() ) );
 			goldDataList.Add( goldData );
 			
 		}	
@@ -106,8 +106,7 @@ public class GoldShopScreen : MonoBehaviour , IMenuScreen{
 			
 			// Set total coins in cards
 			if( goldDataList[ i ].GoldValue != 0 ) {
-				SpriteText temp = goldCardList[ i ].transform.Find( "total_coins" ).GetComponent<SpriteText>();
-				temp.Text = Globals.GoldSymbol + goldDataList[ i ].GoldValue;
+				goldCardList[ i ].transform.Find( "total_coins" ).GetComponent<SpriteText>().Text = Globals.GoldSymbol + goldDataList[ i ].GoldValue;
 			}
 		}
     }

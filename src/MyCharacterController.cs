@@ -189,7 +189,7 @@ public class MyCharacterController : MonoBehaviour
                 poweringUp = false;
             }
             //UI Indicator
-            speedIndicator.Value = (float)Speed / MAX_SPEED;
+            speedIndicator.Value = Speed / MAX_SPEED;
             if (!myAnimations.IsPlaying("anticipate"))
             {
                 myAnimations.Play("anticipate");

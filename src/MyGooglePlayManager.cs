@@ -36,7 +36,7 @@ public class MyGooglePlayManager {
 
 	public bool IsConnectedToGooglePlay {
 		get {
-			return  GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED ? true : false;
+			return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED;
 		}
 	}
 

@@ -112,10 +112,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen
 		
 		// Keeps the ID of the last scheduled reminder so that a new schedule can cancel it first.
 		m_iAndroidFreeGiftLocalNotificationID = PlayerPrefs.GetInt("FreeGiftLocalNotificationID",m_iAndroidFreeGiftLocalNotificationID);
-		string myUnityAppId = string.Empty;
-		
-	
-		myUnityAppId = "YOUR_UNITY_ADS_GAME_ID";
+		string myUnityAppId = "YOUR_UNITY_ADS_GAME_ID";
 		
 		// Advertisement.isReady later depends on this initialization; on unsupported platforms the
 		// Unity ad path simply never reports ready.
