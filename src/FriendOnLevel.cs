@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An empty component. GameController's m_friendOnLevel is never assigned in the shown code.
+/// An empty component. GameController's m_friendOnLevel is never assigned.
 /// </summary>
 public class FriendOnLevel : MonoBehaviour
 {
